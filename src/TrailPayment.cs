@@ -1,0 +1,8 @@
+using Trail;
+using UnityEngine;
+using DG.Tweening;
+
+public class TrailPayment : MonoBehaviour
+{
+
+}
