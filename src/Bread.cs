@@ -81,7 +81,7 @@ public class Bread : MonoBehaviour
 				
 				bread.GetComponent<ScaleObject>().cantScaleSet();
 				bread.GetComponent<ScaleObject>().CanNotPickUpSet();
-				bread.GetComponent<ScaleObject>().CanNotPickUpSet();
+				bread.GetComponent<ScaleObject>().CantSelectSet();
 
 				// Layer 11 goes to the bread and every child, inactive ones included, so all parts
 				// act alike.

@@ -15,7 +15,7 @@ public class PushableTarget : MonoBehaviour
 	void OnTriggerStay(Collider col)
     {
 		//if its the right object, activate the light and play a sound, iterate the temple target
-        if(col.gameObject.tag == "PushTreasure")
+        if(col.gameObject.tag == "PushTreasure" && !activated)
         {
             completeLight.SetActive(true);
 			source.PlayOneShot(clip, 0.7f);

@@ -10,8 +10,7 @@ public class TempleLevels : MonoBehaviour
     [SerializeField] private GameObject level1, level2, level3, giant, lowerJaw, correctLight;
 
     /// <summary>
-    /// goY picks the Y axis instead of Z for level moves inside OnTriggerStay; OnTriggerExit always
-    /// uses Z.
+    /// goY picks the Y axis instead of Z for every level move.
     /// </summary>
     [SerializeField] private bool goY;
     private int completeCounter;
@@ -56,9 +55,9 @@ public class TempleLevels : MonoBehaviour
         if(completeCounter == 2)
         {
             gameObject.GetComponent<Collider>().enabled = false;
-            level1.transform.DOLocalMoveZ(level1DownPos, 0.1f);
-            level2.transform.DOLocalMoveZ(level2DownPos, 0.1f);
-            level3.transform.DOLocalMoveZ(level3DownPos, 0.1f);
+            MoveLevelDown(level1, level1DownPos, 0.1f);
+            MoveLevelDown(level2, level2DownPos, 0.1f);
+            MoveLevelDown(level3, level3DownPos, 0.1f);
             templeCube.transform.DOLocalMoveY(10f, 2f);
         }
 
@@ -191,17 +190,30 @@ public class TempleLevels : MonoBehaviour
             correctLight.SetActive(false);
             if(level1)
             {
-                level1.transform.DOLocalMoveZ(level1DownPos, 1f);
+                MoveLevelDown(level1, level1DownPos, 1f);
             }
             if (level2)
             {
-                level2.transform.DOLocalMoveZ(level2DownPos, 1f);
+                MoveLevelDown(level2, level2DownPos, 1f);
             }
             if (level3)
             {
-                level3.transform.DOLocalMoveZ(level3DownPos, 1f);
+                MoveLevelDown(level3, level3DownPos, 1f);
             }
 
+        }
+    }
+
+    // The levels come down on the axis that they went up on.
+    private void MoveLevelDown(GameObject level, float downPos, float duration)
+    {
+        if (goY)
+        {
+            level.transform.DOLocalMoveY(downPos, duration);
+        }
+        else
+        {
+            level.transform.DOLocalMoveZ(downPos, duration);
         }
     }
 

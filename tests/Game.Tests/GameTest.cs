@@ -47,12 +47,72 @@ public abstract class GameTest : IDisposable
         Add<SteamAchievements>(go);
         if (GameObject.Find("Objects") == null)
         {
-            Obj("Objects");
+            Obj("Objects", "Objects");
             var circle = Obj("TargetCirkle", "TargetCirkle");
             circle.AddComponent<MeshRenderer>();
             Add<TargetCirkle>(circle);
         }
-        return Add<GameManagerWorld>(go, fields);
+        return Add<GameManagerWorld>(go, fields.Length > 0 ? fields : new object[]
+            { "cursorTexture", new Texture2D("cursor"), "movingTexture", new Texture2D("moving"), "handTexture", new Texture2D("hand") });
+    }
+
+    /// <summary>The scene's canvas with its SaveGame, menus, hints and buttons.</summary>
+    protected static SaveGame Canvas(params object[] fields)
+    {
+        var go = Obj("Canvas", "Canvas");
+        go.AddComponent<Animator>();
+        go.AddComponent<AudioSource>();
+        var ui = new object[] { "clickSound", new AudioClip("click"), "victoryScreen", Obj("VictoryScreen"),
+            "inGameMenu", Obj("InGameMenu"), "inGameMenuCamera", Obj("InGameMenuCamera"),
+            "hints1", UI<UnityEngine.UI.Image>("Hint1"), "hints2", UI<UnityEngine.UI.Image>("Hint2"), "hints3", UI<UnityEngine.UI.Image>("Hint3"),
+            "pippinHint", UI<UnityEngine.UI.RawImage>("PippinHint"), "hintsButton", UI<UnityEngine.UI.Button>("HintsButton").GetComponent<UnityEngine.UI.Button>(),
+            "musicButton", UI<UnityEngine.UI.Button>("MusicButton").GetComponent<UnityEngine.UI.Button>(),
+            "hintsOn", new Sprite("hintsOn"), "hintsOff", new Sprite("hintsOff"), "musicOn", new Sprite("musicOn"), "musicOff", new Sprite("musicOff") };
+        var canvas = Add<SaveGame>(go, ui);
+        for (int i = 0; i < fields.Length; i += 2) Host.Set(canvas, (string)fields[i], fields[i + 1]);
+        return canvas;
+    }
+
+    protected static GameObject UI<T>(string name) where T : Component, new()
+    {
+        var go = Obj(name);
+        go.AddComponent<T>();
+        if (go.GetComponent<UnityEngine.UI.Image>() == null) go.AddComponent<UnityEngine.UI.Image>();
+        return go;
+    }
+
+    /// <summary>A main camera 20 above the ground, looking straight down, and a ground on layer 0.</summary>
+    protected static Camera CameraAndGround()
+    {
+        var cameraObject = Obj("Main Camera", "MainCamera");
+        cameraObject.transform.position = new Vector3(0, 20, 0);
+        cameraObject.transform.rotation = Quaternion.Euler(90, 0, 0);
+        Add<BoxCollider>(Obj("Ground", "Ground"), "size", new Vector3(100, 0, 100));
+        return cameraObject.AddComponent<Camera>();
+    }
+
+    /// <summary>The mouse position whose ray from that camera meets the ground at p.</summary>
+    protected static Vector3 ScreenPointOver(Vector3 p)
+    {
+        float h = (float)Math.Tan(30 * Mathf.Deg2Rad), height = Camera.main.transform.position.y;
+        float x = p.x / (height * h * Screen.width / Screen.height), y = p.z / (height * h);
+        return new Vector3((x + 1) / 2 * Screen.width, (y + 1) / 2 * Screen.height, 0);
+    }
+
+    /// <summary>One notch of the mouse wheel over the object (up when positive).</summary>
+    protected static void Scroll(Component c, float notch)
+    {
+        Host.SetAxis("Mouse ScrollWheel", notch);
+        c.SendMessage("OnMouseOver");
+        Host.SetAxis("Mouse ScrollWheel", 0);
+    }
+
+    /// <summary>Drags the object to the ground point p for a frame.</summary>
+    protected static void Drag(Component c, Vector3 p)
+    {
+        Host.MousePosition = ScreenPointOver(p);
+        c.SendMessage("OnMouseDrag");
+        Host.Frame();
     }
 
     /// <summary>A resizable object with sizes 0.5, 1 and 2, its rigidbody, collider and sounds.</summary>
@@ -70,6 +130,11 @@ public abstract class GameTest : IDisposable
         return s;
     }
 
-    protected static string[] Played(Component c) =>
-        c.GetComponent<AudioSource>().played.ConvertAll(clip => clip?.name).ToArray();
+    protected static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) =>
+        Assert.True((expected - actual).magnitude < within, $"expected {expected}, got {actual}");
+
+    /// <summary>The names of the clips that the object's AudioSource was asked to play.</summary>
+    protected static string[] Played(Component c) => Played(c.gameObject);
+    protected static string[] Played(GameObject go) =>
+        go.GetComponent<AudioSource>().played.ConvertAll(clip => clip?.name).ToArray();
 }
