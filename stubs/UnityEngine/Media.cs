@@ -122,10 +122,22 @@ namespace UnityEngine
         }
     }
 
+    public enum LogType { Exception, Log }
+
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
-        public static void LogException(Exception e) => Console.Error.WriteLine(e);
+        public static void Log(object message)
+        {
+            Console.WriteLine(message);
+            Application.RaiseLog(message?.ToString(), "", LogType.Log);
+        }
+
+        public static void LogException(Exception e)
+        {
+            Console.Error.WriteLine(e);
+            Application.RaiseLog(e.Message, e.StackTrace, LogType.Exception);
+        }
+
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
@@ -137,5 +149,9 @@ namespace UnityEngine
         /// <summary>Whether Quit was called (stand-in only).</summary>
         public static bool quitRequested { get; internal set; }
         public static void Quit() => quitRequested = true;
+
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        internal static void RaiseLog(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
     }
 }

@@ -13,15 +13,23 @@ public abstract class GameTest : IDisposable
 {
     protected readonly string saveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
+    readonly System.Collections.Generic.List<string> scriptErrors = new System.Collections.Generic.List<string>();
+    readonly Application.LogCallback onLog;
+
     protected GameTest()
     {
         Application.persistentDataPath = saveFolder;
         Host.Reset();
+        onLog = (condition, stackTrace, type) => { if (type == LogType.Exception) scriptErrors.Add(condition + "\n" + stackTrace); };
+        Application.logMessageReceived += onLog;
     }
 
+    /// <summary>A script that threw during the test fails it, though the engine goes on.</summary>
     public void Dispose()
     {
+        Application.logMessageReceived -= onLog;
         if (Directory.Exists(saveFolder)) Directory.Delete(saveFolder, true);
+        Assert.Empty(scriptErrors);
     }
 
     protected static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null)

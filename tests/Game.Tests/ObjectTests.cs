@@ -193,10 +193,10 @@ public class ObjectTests : GameTest
         var lid = Obj("Lid");
         lid.SetActive(false);
         Add<ActivateOnPickup>(chest.gameObject, "activateObject", lid, "size", 3f);
-        var otherChest = Obj("OtherChest");
-        otherChest.AddComponent<AudioSource>();
-        var change = Add<ObjectChangeWithSize>(otherChest);
+        var otherChest = Scalable("OtherChest", 2).gameObject;
+        Add<ObjectChangeWithSize>(otherChest);
         var newForm = Obj("NewForm");
+        newForm.SetActive(false);
         var oldForm = Obj("OldForm");
         Add<CloseChest>(chest.gameObject, "otherChest", otherChest, "newForm", newForm, "oldForm", oldForm, "closeChest", new AudioClip("close"));
         var statue = Scalable("Statue", 1, "Object", "hitLayers", (LayerMask)1);
@@ -220,6 +220,7 @@ public class ObjectTests : GameTest
         Assert.True(lid.activeSelf);
         Assert.Equal(Vector3.one * 3, lid.transform.localScale);
         Assert.False(oldForm.activeSelf);
+        Assert.True(newForm.activeSelf);
         Assert.Equal(new[] { "close" }, Played(otherChest));
 
         chest.SendMessage("OnMouseUp");
