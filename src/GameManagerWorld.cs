@@ -233,8 +233,7 @@ public class GameManagerWorld : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes the progress to PlayerPrefs, where the next scene's manager reads it; PlayerPrefs.Save
-    /// puts it on disk.
+    /// Saves the progress, which the next scene's manager reads when it wakes.
     /// </summary>
     public void SaveCompleteLevelCounter()
     {
@@ -244,6 +243,7 @@ public class GameManagerWorld : MonoBehaviour
         PlayerPrefs.SetInt("SecretLevels", secretLevels ? 1 : 0);
         PlayerPrefs.SetInt("UnlockedSecrets", unlockedSecrets);
         PlayerPrefs.SetString("Secrets", string.Join(",", secrets));
+        PlayerPrefs.Save();
     }
 
     public List<int> GetTortoises()
@@ -268,6 +268,7 @@ public class GameManagerWorld : MonoBehaviour
     public void SaveFoundPippinCounter()
     {
         PlayerPrefs.SetString("Tortoises", string.Join(",", tortoises));
+        PlayerPrefs.Save();
     }
 
     public bool GetMusicOff()
