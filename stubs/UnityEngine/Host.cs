@@ -24,6 +24,7 @@ namespace UnityEngine
             scene.Clear();
             destroyQueue.Clear();
             Time.time = 0;
+            Time.frameCount = 0;
             Time.timeScale = 1;
             Input.Clear();
             PlayerPrefs.Reset();
@@ -52,6 +53,7 @@ namespace UnityEngine
                 DG.Tweening.DOTween.Update(Time.deltaTime);
                 foreach (var b in Running()) if (b.started && b.isActiveAndEnabled) Call(b, "LateUpdate", null);
                 Time.time += Time.deltaTime;
+                Time.frameCount++;
                 EndOfFrame();
                 Input.EndFrame();
             }
@@ -111,8 +113,9 @@ namespace UnityEngine
         {
             foreach (var c in b.coroutines.ToList())
             {
-                if (!b.coroutines.Contains(c)) continue;
-                if (!c.MoveNext()) b.coroutines.Remove(c);
+                if (!b.coroutines.Contains(c) || c.frame == Time.frameCount) continue;
+                b.coroutines.Remove(c);
+                if (c.routine.MoveNext()) b.coroutines.Add((c.routine, Time.frameCount));
             }
         }
 

@@ -186,6 +186,7 @@ namespace UnityEngine
         public static float fixedDeltaTime => 0.02f;
         public static float smoothDeltaTime => deltaTime;
         public static float time { get; internal set; }
+        public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1;
     }
 

@@ -210,7 +210,7 @@ namespace UnityEngine
             c.gameObject = owner;
             if (c is MonoBehaviour m)
             {
-                m.coroutines = new List<IEnumerator>();
+                m.coroutines = new List<(IEnumerator, int)>();
                 m.awoken = m.started = false;
             }
             owner.components.Add(c);
@@ -237,11 +237,12 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal List<IEnumerator> coroutines = new List<IEnumerator>();
+        // Each running coroutine with the frame it last ran in; `yield return null` waits for the next frame.
+        internal List<(IEnumerator routine, int frame)> coroutines = new List<(IEnumerator, int)>();
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            if (routine.MoveNext()) coroutines.Add(routine);
+            if (routine.MoveNext()) coroutines.Add((routine, Time.frameCount));
             return new Coroutine();
         }
 
