@@ -105,8 +105,22 @@ namespace UnityEngine
         internal static void Wake(GameObject root)
         {
             var found = root.GetComponentsInChildren<Behaviour>(false).Where(b => !b.awoken).ToList();
-            foreach (var b in found) { b.awoken = true; Call(b, "Awake", null); }
+            foreach (var b in found) { b.awoken = true; Deserialize(b); Call(b, "Awake", null); }
             foreach (var b in found) if (b.enabled && !b.destroyed) Call(b, "OnEnable", null);
+        }
+
+        // As the engine's serializer does, a serialized string, list or array that the scene left
+        // unset is empty rather than null.
+        static void Deserialize(Behaviour b)
+        {
+            for (var t = b.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.GetValue(b) != null || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+                    if (f.FieldType == typeof(string)) f.SetValue(b, "");
+                    else if (f.FieldType.IsArray) f.SetValue(b, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(b, Activator.CreateInstance(f.FieldType));
+                }
         }
 
         static void Resume(MonoBehaviour b)

@@ -138,6 +138,20 @@ public abstract class GameTest : IDisposable
         return s;
     }
 
+    /// <summary>A child collider of the object, as a prop's trigger meets it.</summary>
+    protected static Collider Part(Component owner, string name = "Col")
+    {
+        var part = Obj(name, "Untagged", owner.gameObject);
+        return part.AddComponent<BoxCollider>();
+    }
+
+    /// <summary>A prop that locks an object takes away its scaling and pick-up.</summary>
+    protected static void Locked(ScaleObject s, bool locked = true)
+    {
+        Assert.Equal(locked, s.GetCantScale());
+        Assert.Equal(locked, s.IsObjectStatic());
+    }
+
     protected static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) =>
         Assert.True((expected - actual).magnitude < within, $"expected {expected}, got {actual}");
 
