@@ -264,6 +264,9 @@ namespace UnityEngine
 
         public void SetParent(Transform newParent)
         {
+            // As in the engine, a transform cannot become its own ancestor.
+            for (var t = newParent; t is object; t = t.parentValue)
+                if (ReferenceEquals(t, this)) return;
             // The world position, rotation and scale are kept, as the engine does by default.
             Vector3 p = position, s = lossyScale;
             Quaternion r = rotation;

@@ -23,15 +23,22 @@ namespace UnityEngine
         public RigidbodyConstraints constraints { get; set; }
         public Vector3 velocity { get; set; }
         public float mass { get; set; } = 1;
-        public bool IsSleeping() => false;
+        float stillTime;
+        // As in the engine, a body that rests for a while falls asleep until something wakes it.
+        public bool IsSleeping() => stillTime > 0.5f;
 
-        public void AddForce(Vector3 force) => velocity += force / mass * Time.fixedDeltaTime;
+        public void AddForce(Vector3 force)
+        {
+            velocity += force / mass * Time.fixedDeltaTime;
+            WakeUp();
+        }
         public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
-        public void WakeUp() { }
+        public void WakeUp() => stillTime = 0;
 
         internal void Step()
         {
             if (isKinematic) return;
+            stillTime = velocity.magnitude < 0.005f ? stillTime + Time.fixedDeltaTime : 0;
             var v = velocity;
             if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
             if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
