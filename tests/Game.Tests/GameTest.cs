@@ -138,6 +138,31 @@ public abstract class GameTest : IDisposable
         return s;
     }
 
+    /// <summary>An object with an AudioSource, as most props have.</summary>
+    protected static GameObject Sound(string name, GameObject parent = null, string tag = "Untagged")
+    {
+        var go = Obj(name, tag, parent);
+        go.AddComponent<AudioSource>();
+        return go;
+    }
+
+    protected static GameObject Hidden(string name)
+    {
+        var go = Obj(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    protected static GameObject At(string name, float x, float y, float z)
+    {
+        var go = Obj(name);
+        go.transform.position = new Vector3(x, y, z);
+        return go;
+    }
+
+    /// <summary>The object's collider, as a trigger or contact hands it on.</summary>
+    protected static Collider Col(GameObject go) => go.GetComponent<Collider>() ?? go.AddComponent<BoxCollider>();
+
     /// <summary>A child collider of the object, as a prop's trigger meets it.</summary>
     protected static Collider Part(Component owner, string name = "Col")
     {

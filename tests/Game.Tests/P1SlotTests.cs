@@ -10,20 +10,6 @@ public class P1SlotTests : GameTest
         Manager();
     }
 
-    static GameObject Sound(string name)
-    {
-        var go = Obj(name);
-        go.AddComponent<AudioSource>();
-        return go;
-    }
-
-    static GameObject Hidden(string name)
-    {
-        var go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
-
     [Fact]
     public void Anvil_locks_small_amber_and_the_hammer_breaks_it_free()
     {

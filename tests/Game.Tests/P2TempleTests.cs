@@ -11,20 +11,6 @@ public class P2TempleTests : GameTest
         manager = Manager();
     }
 
-    static GameObject Sound(string name, GameObject parent = null)
-    {
-        var go = Obj(name, "Untagged", parent);
-        go.AddComponent<AudioSource>();
-        return go;
-    }
-
-    static GameObject Hidden(string name)
-    {
-        var go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
-
     [Fact]
     public void Locked_in_mirror_columns_at_their_sizes_light_the_beam_and_turn_medusa_to_stone()
     {

@@ -11,20 +11,6 @@ public class P3WindTests : GameTest
         manager = Manager();
     }
 
-    static GameObject Sound(string name)
-    {
-        var go = Obj(name);
-        go.AddComponent<AudioSource>();
-        return go;
-    }
-
-    static GameObject Hidden(string name)
-    {
-        var go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
-
     static GameObject[] Objs(params string[] names) => System.Array.ConvertAll(names, n => Obj(n));
 
     static void Shown(bool[] expected, params GameObject[] objects) =>

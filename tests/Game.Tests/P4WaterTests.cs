@@ -11,29 +11,6 @@ public class P4WaterTests : GameTest
         manager = Manager();
     }
 
-    static GameObject Sound(string name)
-    {
-        var go = Obj(name);
-        go.AddComponent<AudioSource>();
-        return go;
-    }
-
-    static GameObject Hidden(string name)
-    {
-        var go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
-
-    static GameObject At(string name, float x, float y, float z)
-    {
-        var go = Obj(name);
-        go.transform.position = new Vector3(x, y, z);
-        return go;
-    }
-
-    static Collider Col(GameObject go) => go.GetComponent<Collider>() ?? go.AddComponent<BoxCollider>();
-
     [Fact]
     public void The_anchor_size_sets_the_rope_depth_and_hooks_the_skull()
     {

@@ -10,22 +10,6 @@ public class P5LandTests : GameTest
         Manager();
     }
 
-    static GameObject Sound(string name, GameObject parent = null)
-    {
-        var go = Obj(name, "Untagged", parent);
-        go.AddComponent<AudioSource>();
-        return go;
-    }
-
-    static GameObject Hidden(string name)
-    {
-        var go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
-
-    static Collider Col(Component c) => c.GetComponent<Collider>() ?? c.gameObject.AddComponent<BoxCollider>();
-
     [Fact]
     public void The_gong_size_sets_the_block_and_its_sound()
     {
@@ -226,11 +210,11 @@ public class P5LandTests : GameTest
         Add<Earthquacke>(hammer.gameObject, "nail", nail, "cam", Obj("Camera"), "solidWall", wall, "brokenWall", broken, "tree", tree,
             "breakingParticles", hammer.gameObject.AddComponent<ParticleSystem>(), "groundParticles", nail.AddComponent<ParticleSystem>());
         Host.Frame();
-        hammer.SendMessage("OnTriggerEnter", Col(nail.transform));
+        hammer.SendMessage("OnTriggerEnter", Col(nail));
         Host.Run(0.3f);
         Assert.Equal(-2.5f, nail.transform.localPosition.y, 3);
         Assert.True(wall.activeSelf);
-        hammer.SendMessage("OnTriggerEnter", Col(nail.transform));
+        hammer.SendMessage("OnTriggerEnter", Col(nail));
         Host.Run(1.1f);
         Assert.True(nail.GetComponent<AudioSource>().isPlaying);
         Assert.False(tree.GetComponent<Rigidbody>().isKinematic);
@@ -296,7 +280,7 @@ public class P5LandTests : GameTest
         Add<MouseHole>(hole, "pillar", pillar, "pillarPosition", pillarPoint, "dust", hole.AddComponent<ParticleSystem>(), "crash", new AudioClip("crash"));
         Host.Frame();
         mouse.layer = 16;
-        hole.SendMessage("OnTriggerEnter", Col(mouse.transform));
+        hole.SendMessage("OnTriggerEnter", Col(mouse));
         Host.Run(1.1f);
         Assert.True(pillar.activeSelf);
         Assert.Equal(new Vector3(0, 4, 0), pillar.transform.position);
@@ -318,7 +302,7 @@ public class P5LandTests : GameTest
             "toucanSound1", new AudioClip("call"), "toucanSound2", new AudioClip("squawk"));
         Host.Run(5);
         Near(new Vector3(4, 3, 0), toucan.transform.position, 0.05f);
-        spots[0].SendMessage("OnTriggerEnter", Col(toucan.transform));
+        spots[0].SendMessage("OnTriggerEnter", Col(toucan));
         Assert.True(spots[0].GetComponent<ParticleSystem>().isPlaying);
         Assert.Equal(new[] { "rustle" }, Played(trees[0]));
 
@@ -361,8 +345,8 @@ public class P5LandTests : GameTest
         var tree = Sound("Tree");
         Add<Tree>(tree, "leaves", leaves, "brachMouth", mouth, "eatingSound", new AudioClip("munch"), "leavesFalling", tree.AddComponent<ParticleSystem>());
         Host.Frame();
-        tree.SendMessage("OnTriggerEnter", Col(mouth.transform));
-        tree.SendMessage("OnTriggerEnter", Col(mouth.transform));
+        tree.SendMessage("OnTriggerEnter", Col(mouth));
+        tree.SendMessage("OnTriggerEnter", Col(mouth));
         Host.Run(2.1f);
         Near(Vector3.one * 0.01f, leaves.transform.localScale);
         Assert.Equal(new[] { "munch" }, Played(tree));

@@ -10,29 +10,6 @@ public class P6HitTests : GameTest
         Manager();
     }
 
-    static GameObject Sound(string name, string tag = "Untagged", GameObject parent = null)
-    {
-        var go = Obj(name, tag, parent);
-        go.AddComponent<AudioSource>();
-        return go;
-    }
-
-    static GameObject Hidden(string name)
-    {
-        var go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
-
-    static GameObject At(string name, float x, float y, float z)
-    {
-        var go = Obj(name);
-        go.transform.position = new Vector3(x, y, z);
-        return go;
-    }
-
-    static Collider Col(GameObject go) => go.GetComponent<Collider>() ?? go.AddComponent<BoxCollider>();
-
     static GameObject Ground()
     {
         var ground = Obj("Ground");
@@ -48,7 +25,7 @@ public class P6HitTests : GameTest
         var animator = rotator.AddComponent<Animator>();
         var spawnPoint = At("SpawnPoint", 0, 2, 0);
         Add<PointManager>(Obj("Points"), "points", new[] { At("Point1", 0, 0, 5), At("Point2", 0, 0, 10), At("Point3", 0, 0, 15) });
-        var ammo = Sound("AmmoPrefab", "CatapultAmmo");
+        var ammo = Sound("AmmoPrefab", tag: "CatapultAmmo");
         ammo.AddComponent<BoxCollider>();
         Add<CatapultAmmo>(ammo, "objectName", "CatapultAmmo", "managerName", "Points", "smallAmmoSpeed", 1f, "medAmmoSpeed", 1f, "bigAmmoSpeed", 1f, "rockSound", new AudioClip("rock"));
         var catapult = Add<Catapult>(rotator, "launchRock", Host.Prefab(ammo), "catapult", catapultSize.gameObject, "spawnPoint", spawnPoint, "spawnSound", new AudioClip("spawn"));
@@ -263,7 +240,7 @@ public class P6HitTests : GameTest
     {
         CameraAndGround();
         var ufo = Scalable("UFO", 2, "Object", "hitLayers", (LayerMask)1);
-        var disc = Sound("Disc", "Untagged", ufo.gameObject);
+        var disc = Sound("Disc", ufo.gameObject);
         Add<UFORot>(disc, "rotAmount", 180f);
         var beam = Hidden("Beam");
         var cowPoint = Obj("CowPoint");

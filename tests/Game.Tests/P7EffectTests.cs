@@ -9,29 +9,6 @@ public class P7EffectTests : GameTest
         Manager();
     }
 
-    static GameObject Sound(string name)
-    {
-        var go = Obj(name);
-        go.AddComponent<AudioSource>();
-        return go;
-    }
-
-    static GameObject Hidden(string name)
-    {
-        var go = Obj(name);
-        go.SetActive(false);
-        return go;
-    }
-
-    static GameObject At(string name, float x, float y, float z)
-    {
-        var go = Obj(name);
-        go.transform.position = new Vector3(x, y, z);
-        return go;
-    }
-
-    static Collider Col(GameObject go) => go.GetComponent<Collider>() ?? go.AddComponent<BoxCollider>();
-
     [Fact]
     public void The_big_planet_brings_the_ship_to_land_and_turns_space_into_mars()
     {
