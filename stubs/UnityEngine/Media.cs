@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
-        public bool loop { get; set; }
         public bool isPlaying { get; private set; }
         /// <summary>Every clip this source was asked to play, in order (stand-in only).</summary>
         public List<AudioClip> played { get; } = new List<AudioClip>();

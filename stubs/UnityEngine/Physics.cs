@@ -15,8 +15,6 @@ namespace UnityEngine
         FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
 
-    public enum ForceMode { Force }
-
     public class Rigidbody : Component
     {
         public bool isKinematic { get; set; }
@@ -68,8 +66,6 @@ namespace UnityEngine
     {
         public Collision(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; }
-        public Transform transform => gameObject.transform;
-        public Collider collider => gameObject.GetComponent<Collider>();
     }
 
     public struct Ray
@@ -81,7 +77,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
     }
@@ -119,7 +114,7 @@ namespace UnityEngine
                     }
                     if (miss || near >= best) continue;
                     best = near;
-                    hit = new RaycastHit { point = origin + direction * near, distance = near, collider = col };
+                    hit = new RaycastHit { point = origin + direction * near, collider = col };
                 }
             return hit.collider != null;
         }
