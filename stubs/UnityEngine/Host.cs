@@ -44,7 +44,7 @@ namespace UnityEngine
         {
             for (int i = 0; i < n; i++)
             {
-                foreach (var go in Objects()) if (go.activeInHierarchy) Wake(go);
+                foreach (var go in Objects()) if (go.transform.parent == null && go.activeInHierarchy) Wake(go);
                 foreach (var b in Running()) if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
                 foreach (var b in Running()) if (b.started && b.isActiveAndEnabled) Call(b, "FixedUpdate", null);
                 foreach (var body in Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null).ToList()) body.Step();
@@ -164,7 +164,7 @@ namespace UnityEngine
                 if (obj is GameObject go)
                 {
                     go.transform.parent?.children.Remove(go.transform);
-                    foreach (var t in go.GetComponentsInChildren<Transform>(true)) Kill(t.gameObject);
+                    Kill(go);
                 }
                 else if (obj is Component c)
                 {
@@ -176,17 +176,20 @@ namespace UnityEngine
             SceneManager.EndOfFrame();
         }
 
-        static void Kill(GameObject go)
+        // Destroys the object with its children.
+        static void Kill(GameObject root)
         {
-            go.destroyed = true;
-            foreach (var c in go.components) c.destroyed = true;
-            scene.Remove(go);
+            foreach (var go in root.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject))
+            {
+                go.destroyed = true;
+                foreach (var c in go.components) c.destroyed = true;
+                scene.Remove(go);
+            }
         }
 
         internal static void UnloadScene()
         {
-            foreach (var go in Objects().Where(g => g.transform.parent == null && !g.keepOnLoad).ToList())
-                foreach (var t in go.GetComponentsInChildren<Transform>(true)) Kill(t.gameObject);
+            foreach (var go in Objects().Where(g => g.transform.parent == null && !g.keepOnLoad).ToList()) Kill(go);
             destroyQueue.RemoveAll(d => !d.obj);
         }
     }
