@@ -88,7 +88,8 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) =>
             Raycast(ray.origin, ray.direction, out hit, maxDistance, layerMask);
 
-        /// <summary>The nearest enabled collider box on an active object of the mask's layers.</summary>
+        /// <summary>The nearest enabled collider box on an active object of the mask's layers; as in the engine,
+        /// a box that holds the origin is not hit.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
         {
             hit = default;
@@ -100,7 +101,7 @@ namespace UnityEngine
                     var t = col.transform;
                     var o = t.InverseTransformPoint(origin) - col.Center;
                     var d = t.InverseTransformPoint(origin + direction) - col.Center - o;
-                    float near = 0, far = best;
+                    float near = float.NegativeInfinity, far = best;
                     bool miss = false;
                     for (int a = 0; a < 3 && !miss; a++)
                     {
@@ -112,7 +113,7 @@ namespace UnityEngine
                         far = Math.Min(far, Math.Max(t1, t2));
                         miss = near > far;
                     }
-                    if (miss || near >= best) continue;
+                    if (miss || near < 0 || near >= best) continue;
                     best = near;
                     hit = new RaycastHit { point = origin + direction * near, collider = col };
                 }

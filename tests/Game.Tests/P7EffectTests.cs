@@ -87,11 +87,9 @@ public class P7EffectTests : GameTest
     public void The_still_looking_glass_burns_the_dead_leaf_it_points_at()
     {
         var glass = Scalable("LookingGlass", 1);
-        glass.transform.position = new Vector3(0, 5, 0);
-        var beam = Obj("Beam");
-        Add<BurningLeaf>(beam, "lookingGlass", glass.gameObject);
+        Add<BurningLeaf>(glass.gameObject, "lookingGlass", glass.gameObject);
         var leaf = Scalable("DeadLeaf", 1);
-        leaf.transform.position = new Vector3(0, 0, 5);
+        leaf.transform.position = new Vector3(0, 0, 6);
         var pillar = Hidden("Pillar");
         Add<LeafDestroy>(leaf.gameObject, "pillar", pillar, "hasPillar", true, "fire", leaf.gameObject.AddComponent<ParticleSystem>(),
             "burnSound", new AudioClip("burn"), "sizzleSound", new AudioClip("sizzle"));
