@@ -29,9 +29,8 @@ public class AddSecretLevel : MonoBehaviour
 
    private void OnTriggerStay(Collider col)
     {
-        // Matches the object itself or one of its child colliders; the parent lookup throws for a
-        // root collider that is not the secret object.
-        if (col.gameObject == secretObject && secretObject.GetComponent<ScaleObject>().GetSize() == neededSize && activated == false || col.gameObject.transform.parent.gameObject == secretObject && secretObject.GetComponent<ScaleObject>().GetSize() == neededSize && activated == false)
+        // Matches the object itself or one of its child colliders.
+        if (col.gameObject == secretObject && secretObject.GetComponent<ScaleObject>().GetSize() == neededSize && activated == false || col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == secretObject && secretObject.GetComponent<ScaleObject>().GetSize() == neededSize && activated == false)
         {
             // Snapped and locked so it stays in place after the unlock.
             secretObject.transform.position = gameObject.transform.position;

@@ -61,8 +61,10 @@ public class Avalanche : MonoBehaviour
     }
     
     private void OnTriggerExit(Collider col) {
-        // Any collider leaving, not only the campfire, stops the melt and the particles.
+        // Any collider leaving, not only the campfire, stops the melt and the particles; a melt
+        // driven by otherObj's size starts again on the next frame.
         gameObject.transform.DOKill();
+        melt = false;
         meltingSnow.Stop();
     }
 }

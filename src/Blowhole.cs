@@ -35,7 +35,7 @@ public class Blowhole : MonoBehaviour
     void OnTriggerStay(Collider col)
     {
         //if the cork is put in the blowhole, hide the bubbles
-		if (col.gameObject.transform.parent.gameObject == cork && cork.GetComponent<ScaleObject>().GetSize() == 1 && corkInside == false)
+		if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == cork && cork.GetComponent<ScaleObject>().GetSize() == 1 && corkInside == false)
 		{
 			bubbles.SetActive(false);
 			cork.GetComponent<ScaleObject>().CantSelectSet();

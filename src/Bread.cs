@@ -70,7 +70,7 @@ public class Bread : MonoBehaviour
 	private void OnTriggerStay(Collider col)
 	{
 		// Matches on the parent, so the colliding collider must sit on a child of the bread.
-		if (col.gameObject.transform.parent.gameObject == bread)
+		if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == bread)
 		{
 			if (bread.GetComponent<ScaleObject>().GetSize() == 0 && !activated)
 			{

@@ -42,7 +42,7 @@ public class BuildingPiramide : MonoBehaviour
     private void OnTriggerStay(Collider col)
     {
         //Check if the right part of the piramide is put on the right position
-        if (col.gameObject.transform.parent.gameObject == piramidePart && piramidePart.GetComponent<ScaleObject>().GetSize() == neededSize && !piramidePart.GetComponent<ScaleObject>().isPickedUp() && !activated)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == piramidePart && piramidePart.GetComponent<ScaleObject>().GetSize() == neededSize && !piramidePart.GetComponent<ScaleObject>().isPickedUp() && !activated)
         {
             // Waits until the part is set down, not held, so the player's hand doesn't fight the
             // snap.

@@ -27,20 +27,17 @@ public class CarDrive : MonoBehaviour
     void Update()
     {	
 		//if the car is still small and its not a secret level, wait for the needed wind and cloud sizes then activate the animations
-		if (this.gameObject.GetComponent<ScaleObject>().GetSize() == 0 && secretLevel == false)
+		if (this.gameObject.GetComponent<ScaleObject>().GetSize() == 0 && secretLevel == false && cloud.GetComponent<ScaleObject>().GetSize() == 2 && windmill.GetComponent<ScaleObject>().GetSize() == 2)
         {
-			if (cloud.GetComponent<ScaleObject>().GetSize() == 2 && windmill.GetComponent<ScaleObject>().GetSize() == 2)
-			{
-                // The tween is started again each frame while the conditions hold; activated keeps
-                // the horn to one play.
-                car.transform.DOMoveX(tweenAmount, tweenDuration);
-                if(activated == false)
-                {
-					source.PlayOneShot(horn, 0.7f);
-					activated = true;
-                }
-                killed = false;
+            // The tween is started again each frame while the conditions hold; activated keeps
+            // the horn to one play.
+            car.transform.DOMoveX(tweenAmount, tweenDuration);
+            if(activated == false)
+            {
+				source.PlayOneShot(horn, 0.7f);
+				activated = true;
             }
+            killed = false;
         }
 		//if secret level, activate as soon as you scale the car down
 		else if(this.gameObject.GetComponent<ScaleObject>().GetSize() == 0 && secretLevel == true)

@@ -34,8 +34,8 @@ public class ConduitSlots : MonoBehaviour
     private void OnTriggerStay(Collider col)
     {
         // Matches on the collider's parent, so the conduit's collider must sit on a child of the
-        // conduit object; a collider with no parent throws here.
-        if (col.gameObject.transform.parent.gameObject == conduit)
+        // conduit object.
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == conduit)
         {
             if (conduit.GetComponent<ScaleObject>().GetSize() == requiredSize)
             {
@@ -77,7 +77,7 @@ public class ConduitSlots : MonoBehaviour
     /// </summary>
     private void OnTriggerExit(Collider col)
     {
-        if (col.gameObject.transform.parent.gameObject == conduit)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == conduit)
         {
             if (activated)
             {

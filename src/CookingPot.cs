@@ -37,8 +37,8 @@ public class CookingPot : MonoBehaviour
     
     private void OnTriggerStay(Collider col) {
         // Only acts while the pot rests on the fire point, not while it is carried, and only when
-        // the fire is lit.
-        if(col.gameObject == firePoint && fire.GetComponent<ScaleObject>().GetSize() >= 1 && !gameObject.GetComponent<ScaleObject>().isPickedUp())
+        // the fire is lit or the pot is still boiling.
+        if(col.gameObject == firePoint && (fire.GetComponent<ScaleObject>().GetSize() >= 1 || onFire) && !gameObject.GetComponent<ScaleObject>().isPickedUp())
         {
             // Snaps the pot to the fire point every physics step while it stays there.
             gameObject.transform.position = firePoint.transform.position;

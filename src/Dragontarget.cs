@@ -23,8 +23,7 @@ public class Dragontarget : MonoBehaviour
 
     private void OnTriggerStay(Collider col)
     {
-        // This assumes the collider has a parent.
-        if (col.gameObject.transform.parent.gameObject.name == "Dragonstatue" && col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().isPickedUp() == false)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject.name == "Dragonstatue" && col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().GetSize() == 1 && col.gameObject.transform.parent.gameObject.GetComponent<ScaleObject>().isPickedUp() == false)
         {
             //Lock the statue in place and lock all its action
             statue = col.gameObject.transform.parent.gameObject;

@@ -22,7 +22,7 @@ public class DynamitePoint : MonoBehaviour
     private void OnTriggerStay(Collider col) {
 
         // Reads dynamite before the null check below, so the check there cannot protect this line.
-        if (col.gameObject.transform.parent.gameObject == dynamite && dynamite.GetComponent<ScaleObject>().isPickedUp() == false)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == dynamite && dynamite.GetComponent<ScaleObject>().isPickedUp() == false)
         {
             if (dynamite != null) {
                 dynamite.transform.position = gameObject.transform.position;

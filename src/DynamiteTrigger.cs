@@ -90,7 +90,7 @@ public class DynamiteTrigger : MonoBehaviour
 
         // The weight collider is a child, so the test compares parents; the weight is snapped onto
         // the trigger.
-        if (col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 0 && activated == false)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 0 && activated == false)
         {
             dynamiteTrigger.GetComponent<ScaleObject>().cantScaleSet();
             dynamiteTrigger.GetComponent<ScaleObject>().CantSelectSet();
@@ -108,7 +108,7 @@ public class DynamiteTrigger : MonoBehaviour
             
         }
 
-        else if (col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 1 && activated == false)
+        else if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 1 && activated == false)
         {
             dynamiteTrigger.GetComponent<ScaleObject>().cantScaleSet();
             dynamiteTrigger.GetComponent<ScaleObject>().CantSelectSet();
@@ -126,7 +126,7 @@ public class DynamiteTrigger : MonoBehaviour
             
 
         }
-        else if (col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 2 && activated == false)
+        else if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 2 && activated == false)
         {
             dynamiteTrigger.GetComponent<ScaleObject>().cantScaleSet();
             dynamiteTrigger.GetComponent<ScaleObject>().CantSelectSet();
@@ -137,8 +137,8 @@ public class DynamiteTrigger : MonoBehaviour
             weight.GetComponent<ScaleObject>().CantSelectSet();
             gameObject.GetComponent<Collider>().enabled = false;
             timer = 1.5f;
-            // The size-2 press also arms a bounce, so the weight is thrown back even after a
-            // successful blast.
+            // The size-2 press also arms a bounce, so without the dynamite the weight is thrown back;
+            // a blast disarms it.
             bouncingBack = true;
 
 
@@ -160,6 +160,7 @@ public class DynamiteTrigger : MonoBehaviour
                 pillar.SetActive(true);
                 pillar.transform.DOScale(new Vector3(0.4f, 0.4f, 0.4f), 0.5f).SetEase(Ease.OutBack);
                 cam.transform.DOShakePosition(2, 1);
+                bouncingBack = false;
                 exploded = true;
             }
             activated = true;

@@ -25,10 +25,13 @@ public class FakeParent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Contact ends on any exit, even from a different object than fakeParent.
+	/// Contact ends when the object stops touching fakeParent.
 	/// </summary>
 	private void OnCollisionExit(Collision col)
 	{
-		collision = false;
+		if (col.gameObject == fakeParent)
+		{
+			collision = false;
+		}
 	}
 }

@@ -18,8 +18,7 @@ public class FishHeap : MonoBehaviour
     
     private void OnTriggerEnter(Collider col)
     {
-        // The parent check needs the colliding object to have a parent.
-        if (col.gameObject == penguin && !eaten || col.gameObject.transform.parent.gameObject == penguin && !eaten)
+        if (col.gameObject == penguin && !eaten || col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == penguin && !eaten)
         {
             gameObject.GetComponent<AudioSource>().PlayOneShot(eatingSound, .7f);
             gameObject.transform.DOScale(new Vector3(.001f, .001f, .001f), .5f);

@@ -50,8 +50,8 @@ public class FlyingCan : MonoBehaviour
             gameObject.GetComponent<ScaleObject>().cantScaleSet();
             gameObject.GetComponent<ScaleObject>().CanNotPickUpSet();
             gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;
-            // Also replaces FreezePositionY, so only rotation is frozen during flight.
-            gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+            // Rotation is frozen as well, so the can keeps its height and heading during flight.
+            gameObject.GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotation;
             // The can and all its children, inactive ones included, move to layer 18.
             gameObject.layer = 18;
             foreach(Transform t in gameObject.GetComponentsInChildren<Transform>(true))

@@ -83,7 +83,7 @@ public class Guillotine : MonoBehaviour
     private void OnTriggerEnter(Collider col)
     {
         //If it collides with the pumpkin
-        if (col.gameObject.transform.parent.gameObject.name == "Jack 'O Lantern")
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject.name == "Jack 'O Lantern")
         {
             pumpkin = col.gameObject.transform.parent.gameObject;
 

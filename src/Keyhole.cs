@@ -55,16 +55,15 @@ public class Keyhole : MonoBehaviour
 
 
     /// <summary>
-    /// A stay trigger fires every physics step, so timer is put back to 2 while the key stays
-    /// inside; the two seconds start once it leaves or shrinks.
+    /// A stay trigger fires every physics step, so unlocked keeps the lock, sound and two seconds
+    /// to the first step the key is inside at size 2.
     /// </summary>
     private void OnTriggerStay(Collider col)
     {
-        // This assumes the collider has a parent.
-        if (col.gameObject.transform.parent.gameObject == key)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == key)
         {
             //If hte key is in large form, start the timer
-            if (key.GetComponent<ScaleObject>().GetSize() == 2)
+            if (key.GetComponent<ScaleObject>().GetSize() == 2 && !unlocked)
             {
                 // Layer 11 on the key and all its children, inactive ones too, takes the whole key
                 // out of interaction.

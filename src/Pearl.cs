@@ -22,7 +22,7 @@ public class Pearl : MonoBehaviour
     void OnTriggerStay(Collider col)
     {
         //if object put in mouth, jaw opens and pillar appears
-        if (col.gameObject.transform.parent.gameObject == pearl && pearl.GetComponent<ScaleObject>().GetSize() == 0 && pearl.GetComponent<ScaleObject>().isPickedUp() == false && activated == false)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == pearl && pearl.GetComponent<ScaleObject>().GetSize() == 0 && pearl.GetComponent<ScaleObject>().isPickedUp() == false && activated == false)
         {
             pearl.transform.parent = this.gameObject.transform;
             pearl.transform.position = this.gameObject.transform.position;

@@ -523,7 +523,7 @@ public class ScaleObject : MonoBehaviour
         {
             // Dropping normally puts the object and all children on layer 12. A positive
             // otherPutDownLayer replaces that layer.
-            if (otherPutDownLayer == 0 && keepLayerObject == null)
+            if (otherPutDownLayer == 0)
             {
                 gameObject.layer = 12;
 

@@ -23,8 +23,7 @@ public class ScarabCones : MonoBehaviour
     /// </summary>
     private void OnTriggerStay(Collider col)
     {
-        // Assumes every collider entering the trigger has a parent.
-        if (col.gameObject.transform.parent.gameObject.name == "ScarabCone")
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject.name == "ScarabCone")
         {
             col.gameObject.transform.parent.gameObject.transform.position = gameObject.transform.position;
 

@@ -58,7 +58,7 @@ public class ShintoShrine : MonoBehaviour
             door.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
             activated = false;
         }
-        else if (gong1.GetComponent<ScaleObject>().GetSize() > gong1Size) {
+        else if (gong1.GetComponent<ScaleObject>().GetSize() > gong1Size || gong1.GetComponent<ScaleObject>().GetSize() < gong1Size) {
             if (!pickedUp) {
                 pillar.SetActive(false);
             }
@@ -66,7 +66,7 @@ public class ShintoShrine : MonoBehaviour
             activated = false;
         }
 
-        else if (gong2.GetComponent<ScaleObject>().GetSize() > gong2Size) {
+        else if (gong2.GetComponent<ScaleObject>().GetSize() > gong2Size || gong2.GetComponent<ScaleObject>().GetSize() < gong2Size) {
             if (!pickedUp) {
                 pillar.SetActive(false);
             }

@@ -27,8 +27,10 @@ public class StayOnLayer : MonoBehaviour
     {
         if(col.gameObject == golfball)
         {
-            // On exit, parentObj must be set; with none assigned this line throws.
-            golfball.transform.parent = parentObj.transform;
+            // With no parentObj, GolfBall moves the ball back under the Objects root as it leaves
+            // its layer.
+            if(parentObj)
+                golfball.transform.parent = parentObj.transform;
         }
     }
 

@@ -72,7 +72,7 @@ public class StrongmanPole : MonoBehaviour
     private void OnTriggerEnter(Collider col)
     {
         // Als het gewicht met de kleinste grootte het object raakt, verplaats het naar het midpoint en doe verschillende dingen
-        if (col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 0 && activated != true)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 0 && activated != true)
         {
             source.PlayOneShot(swoosh, 0.7f);
             source.PlayOneShot(buttonPress, 0.3f);
@@ -92,7 +92,7 @@ public class StrongmanPole : MonoBehaviour
         }
 
         // Als het gewicht met de middelste grootte het object raakt, verplaats het naar het midpoint en doe verschillende dingen
-        else if (col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 1 && activated != true)
+        else if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 1 && activated != true)
         {
             source.PlayOneShot(swoosh, 0.7f);
             source.PlayOneShot(buttonPress, 0.5f);
@@ -109,7 +109,7 @@ public class StrongmanPole : MonoBehaviour
             bouncingBack = true;
             activated = true;
         }
-        else if(col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 2 && activated != true)
+        else if(col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == weight && weight.GetComponent<ScaleObject>().GetSize() == 2 && activated != true)
         {
             source.PlayOneShot(swoosh, 0.7f);
             source.PlayOneShot(buttonPress, 0.7f);

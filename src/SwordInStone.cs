@@ -36,7 +36,7 @@ public class SwordInStone : MonoBehaviour
     {
         // Size 1 gives the first crack; size 2 shatters the rock even if the first crack was
         // skipped.
-        if (sword.GetComponent<ScaleObject>().GetSize() == 1 && active && !crack1) {
+        if (sword.GetComponent<ScaleObject>().GetSize() == 1 && active && !crack1 && !destroyed) {
             source.PlayOneShot(swordSheathInStone, 0.7f);
             source.PlayOneShot(rockBreack, 0.7f);
             rock1.SetActive(false);
@@ -98,7 +98,7 @@ public class SwordInStone : MonoBehaviour
 
         // Only a size-0 sword that has been let go is seated; turning off the collider makes this
         // happen only once.
-        if ( col.gameObject.transform.parent.gameObject ==sword && sword.GetComponent<ScaleObject>().GetSize() == 0 && sword.GetComponent<ScaleObject>().isPickedUp() == false) {
+        if ( col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject ==sword && sword.GetComponent<ScaleObject>().GetSize() == 0 && sword.GetComponent<ScaleObject>().isPickedUp() == false) {
             source.PlayOneShot(swordSheathInStone, 0.7f);
             sword.transform.position = transformPoint.transform.position;
             sword.GetComponent<ScaleObject>().CanNotPickUpSet();

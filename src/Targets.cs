@@ -34,9 +34,9 @@ public class Targets : MonoBehaviour
     {
         // Matching is by GameObject name, so an instance with a different name, such as a
         // "(Clone)" copy, never counts.
-        if (col.gameObject.name == objectName && col.gameObject.GetComponent<ScaleObject>().GetSize() == requiredSize)
+        if (col.gameObject.name == objectName)
         {
-            if (didMin && !didPlus)
+            if (col.gameObject.GetComponent<ScaleObject>().GetSize() == requiredSize && didMin && !didPlus)
             {
                 parent.GetComponent<ActivateOtherObject>().CounterPlus();
                 if (completeSign)
@@ -46,25 +46,30 @@ public class Targets : MonoBehaviour
                 didPlus = true;
                 didMin = false;
             }
-            else if(didMin && !didPlus && destroyObject && !oneTimeUse)
+            else if(col.gameObject.GetComponent<ScaleObject>().GetSize() == requiredSize && didMin && !didPlus && destroyObject && !oneTimeUse)
             {
                 Destroy(col.gameObject);
-                completeSign.SetActive(true);
+                if (completeSign)
+                    completeSign.SetActive(true);
                 parent.GetComponent<ActivateOtherObject>().CounterPlus();
                 didPlus = true;
                 didMin = false;
                 oneTimeUse = true;
             }
-            else if(col.gameObject.name == objectName && col.gameObject.GetComponent<ScaleObject>().GetSize() < requiredSize)
+            else if(col.gameObject.name == objectName && col.gameObject.GetComponent<ScaleObject>().GetSize() < requiredSize && !didMin)
             {
                 parent.GetComponent<ActivateOtherObject>().CounterMin();
-                completeSign.SetActive(false);
+                if (completeSign)
+                    completeSign.SetActive(false);
+                didPlus = false;
                 didMin = true;
             }
-            else if(col.gameObject.name == objectName && col.gameObject.GetComponent<ScaleObject>().GetSize() > requiredSize)
+            else if(col.gameObject.name == objectName && col.gameObject.GetComponent<ScaleObject>().GetSize() > requiredSize && !didMin)
             {
                 parent.GetComponent<ActivateOtherObject>().CounterMin();
-                completeSign.SetActive(false);
+                if (completeSign)
+                    completeSign.SetActive(false);
+                didPlus = false;
                 didMin = true;
             }
         }
@@ -78,7 +83,8 @@ public class Targets : MonoBehaviour
             && didMin && !didPlus && destroyObject && !oneTimeUse)
         {
             Destroy(col.gameObject);
-            completeSign.SetActive(true);
+            if (completeSign)
+                completeSign.SetActive(true);
             parent.GetComponent<ActivateOtherObject>().CounterPlus();
             didPlus = true;
             didMin = false;
@@ -94,7 +100,8 @@ public class Targets : MonoBehaviour
             && !didMin)
         {
             parent.GetComponent<ActivateOtherObject>().CounterMin();
-            completeSign.SetActive(false);
+            if (completeSign)
+                completeSign.SetActive(false);
             didPlus = false;
             didMin = true;
         }
@@ -102,7 +109,8 @@ public class Targets : MonoBehaviour
             && !didMin)
         {
             parent.GetComponent<ActivateOtherObject>().CounterMin();
-            completeSign.SetActive(false);
+            if (completeSign)
+                completeSign.SetActive(false);
             didPlus = false;
             didMin = true;
         }
@@ -110,7 +118,8 @@ public class Targets : MonoBehaviour
             && !didMin)
         {
             parent.GetComponent<ActivateOtherObject>().CounterMin();
-            completeSign.SetActive(false);
+            if (completeSign)
+                completeSign.SetActive(false);
             didPlus = false;
             didMin = true;
         }
@@ -118,7 +127,8 @@ public class Targets : MonoBehaviour
             && !didMin)
         {
             parent.GetComponent<ActivateOtherObject>().CounterMin();
-            completeSign.SetActive(false);
+            if (completeSign)
+                completeSign.SetActive(false);
             didPlus = false;
             didMin = true;
         }
@@ -126,7 +136,8 @@ public class Targets : MonoBehaviour
             && !didMin)
         {
             parent.GetComponent<ActivateOtherObject>().CounterMin();
-            completeSign.SetActive(false);
+            if (completeSign)
+                completeSign.SetActive(false);
             didPlus = false;
             didMin = true;
         }

@@ -69,11 +69,9 @@ public class Toekan : MonoBehaviour
                         break;
                     }
                     // En als ze allemaal niet precies de goede grootte hebben, vlieg dan weg
-                    if (treePositions[count].transform.parent.GetComponent<ScaleObject>().GetSize() < 2)
+                    if (count == treePositions.Count - 1 && treePositions[count].transform.parent.GetComponent<ScaleObject>().GetSize() < 2)
                     {
-                        // This runs for any tree below size 2 that comes before a size-2 one in
-                        // the list. A later size-2 tree is still chosen over it, but the fly-away
-                        // tween has already been started.
+                        // Only the last tree in the list is reached with no size-2 tree before it.
                         currentTree = flyAwayLocation;
                         DOTween.Kill(gameObject.transform);
                         gameObject.transform.DOMove(currentTree.transform.position, 5, true);

@@ -50,9 +50,8 @@ public class Vulcano : MonoBehaviour
 
     private void OnTriggerStay(Collider col)
     {
-        // Assumes every collider entering has a parent; a root-level collider would throw here.
         // The !eruption check stops the plug sequence from re-running each physics step.
-        if (col.gameObject.transform.parent.gameObject == cork && cork.GetComponent<ScaleObject>().GetSize() == 2 && !eruption)
+        if (col.gameObject.transform.parent != null && col.gameObject.transform.parent.gameObject == cork && cork.GetComponent<ScaleObject>().GetSize() == 2 && !eruption)
         {
             source.PlayOneShot(corkStopSound, 0.7f);
             // Turns the model collider off so the plugged cork cannot keep hitting the crater

@@ -13,7 +13,7 @@ public class Water : MonoBehaviour
     void Start()
     {
         gObject = this.gameObject;
-        mat = this.gameObject.GetComponent<Material>();
+        mat = this.gameObject.GetComponent<Renderer>().material;
     }
 
     // Update is called once per frame

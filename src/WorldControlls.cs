@@ -72,8 +72,7 @@ public class WorldControlls : MonoBehaviour
             manager.SetActiveObject(this.gameObject);
         }
 
-        // Scrolling down goes 1 to 0 and scrolling up 0 to 1. No branch enters or leaves size 2,
-        // so only the serialized start value gives it.
+        // Scrolling down goes one size smaller and scrolling up one size bigger, between 0 and 2.
         if (Input.GetAxis("Mouse ScrollWheel") < 0 && size == 1 && manager.GetActiveObject() == this.gameObject)
         {
             gObject.transform.DOScale(new Vector3(objectSmallSize, objectSmallSize, objectSmallSize), animationDuration)
@@ -89,6 +88,20 @@ public class WorldControlls : MonoBehaviour
                 .SetEase(Ease.OutBack);
             size = 1;
             source.PlayOneShot(growSound, 0.7f);
+        }
+        else if (Input.GetAxis("Mouse ScrollWheel") > 0 && size == 1 && manager.GetActiveObject() == this.gameObject)
+        {
+            gObject.transform.DOScale(new Vector3(objectBigSize, objectBigSize, objectBigSize), animationDuration)
+                .SetEase(Ease.OutBack);
+            size = 2;
+            source.PlayOneShot(growSound, 0.7f);
+        }
+        else if (Input.GetAxis("Mouse ScrollWheel") < 0 && size == 2 && manager.GetActiveObject() == this.gameObject)
+        {
+            gObject.transform.DOScale(new Vector3(objectNormalSize, objectNormalSize, objectNormalSize), animationDuration)
+                .SetEase(Ease.OutBack);
+            size = 1;
+            source.PlayOneShot(shrinkSound, 0.7f);
         }
         else if (Input.GetAxis("Mouse ScrollWheel") > 0 && size == 2 && manager.GetActiveObject() == this.gameObject)
         {

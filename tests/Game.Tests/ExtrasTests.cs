@@ -148,6 +148,7 @@ public class ExtrasTests : GameTest
         Host.Set(platform.GetComponent<StayOnLayer>(), "golfball", ball);
         platform.SendMessage("OnTriggerStay", ball.GetComponent<Collider>());
         Assert.Same(course.transform, ball.transform.parent);
+        Add<StayOnLayer>(course, "golfball", ball).SendMessage("OnTriggerExit", ball.GetComponent<Collider>());
         ball.SendMessage("OnTriggerExit", course.AddComponent<BoxCollider>());
         Assert.Same(GameObject.Find("Objects").transform, ball.transform.parent);
 

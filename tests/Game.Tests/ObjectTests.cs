@@ -94,7 +94,7 @@ public class ObjectTests : GameTest
     }
 
     [Fact]
-    public void The_older_world_control_steps_between_normal_and_small()
+    public void The_older_world_control_steps_between_the_three_sizes()
     {
         var manager = Manager();
         var go = Obj("World");
@@ -105,7 +105,13 @@ public class ObjectTests : GameTest
         Host.Run(0.5f);
         Assert.Equal(Vector3.one * 0.5f, go.transform.localScale);
         Scroll(world, 0.1f);
+        Host.Run(0.5f);
+        Assert.Equal(Vector3.one, go.transform.localScale);
         Scroll(world, 0.1f);
+        Scroll(world, 0.1f);
+        Host.Run(0.5f);
+        Assert.Equal(Vector3.one * 2, go.transform.localScale);
+        Scroll(world, -0.1f);
         Host.Run(0.5f);
         Assert.Equal(Vector3.one, go.transform.localScale);
         go.SendMessage("OnMouseExit");
@@ -148,6 +154,9 @@ public class ObjectTests : GameTest
         CameraAndGround();
         var box = Scalable("Box", 1, "Object", "hitLayers", (LayerMask)1);
         var child = Obj("Part", "Untagged", box.gameObject);
+        var kept = Obj("Kept", "Untagged", box.gameObject);
+        Host.Set(box, "keepLayerObject", kept);
+        Host.Set(box, "keepLayer", 5);
         Host.Frame();
 
         Drag(box, new Vector3(3, 0, 5));
@@ -164,6 +173,7 @@ public class ObjectTests : GameTest
         box.SendMessage("OnMouseUp");
         Assert.Equal(12, box.gameObject.layer);
         Assert.Equal(12, child.layer);
+        Assert.Equal(5, kept.layer);
         Assert.False(box.GetComponent<Rigidbody>().isKinematic);
         Assert.False(circle.GetComponent<Renderer>().enabled);
         Assert.False(manager.HasPickedUp());

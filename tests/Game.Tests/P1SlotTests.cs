@@ -315,12 +315,20 @@ public class P1SlotTests : GameTest
         Assert.True(holeObject.activeSelf);
         Host.Frame();
 
-        holeObject.SendMessage("OnTriggerStay", Part(key));
+        holeObject.SendMessage("OnTriggerStay", Col(Obj("Player")));
+        var keyPart = Part(key);
+        holeObject.SendMessage("OnTriggerStay", keyPart);
         Host.Frame();
         Assert.Equal(11, key.gameObject.layer);
         Assert.True(house.GetCantScale());
         Assert.Equal(new Vector3(1, 1, 1), key.transform.position);
-        Host.Run(2.1f);
+        // The pinned key stays in the hole, so the trigger keeps reporting it.
+        for (int i = 0; i < 105; i++)
+        {
+            holeObject.SendMessage("OnTriggerStay", keyPart);
+            Host.Frame();
+        }
+        Assert.Equal(new[] { "unlock" }, Played(holeObject));
         Assert.Equal(270, key.transform.eulerAngles.y, 1);
         Assert.False(house.GetCantScale());
         Assert.Equal(new[] { "grind" }, Played(lid));
@@ -400,6 +408,7 @@ public class P1SlotTests : GameTest
         Add<SwordInStone>(stone, "sword", sword.gameObject, "pillar", pillar, "rock1", rocks[0], "rock2", rocks[1], "rock3", rocks[2], "transformPoint", seat);
         Host.Frame();
 
+        stone.SendMessage("OnTriggerStay", Col(Obj("Player")));
         stone.SendMessage("OnTriggerStay", Part(sword));
         Host.Frame();
         Assert.Equal(new Vector3(0, 1, 0), sword.transform.position);

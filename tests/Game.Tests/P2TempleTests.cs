@@ -163,6 +163,7 @@ public class P2TempleTests : GameTest
         Add<ScarabCones>(holder, "lid", lid, "correctSound", new AudioClip("correct"));
         var cone = Scalable("ScarabCone", 2);
         Host.Frame();
+        holder.SendMessage("OnTriggerStay", Col(Obj("Player")));
         holder.SendMessage("OnTriggerStay", Part(cone));
         Host.Run(1.1f);
         Assert.Equal(new Vector3(1, 0, 1), cone.transform.position);
@@ -318,6 +319,7 @@ public class P2TempleTests : GameTest
         Add<Whale>(whale, "pillar", pillar.gameObject, "nullObject", Obj("Null"), "cork", cork.gameObject, "blowhole", hole, "bubbles", bubbles,
             "bubbleBurst", whale.AddComponent<ParticleSystem>(), "corkReleaseSound", new AudioClip("release"));
         Host.Frame();
+        hole.SendMessage("OnTriggerStay", Col(Obj("Player")));
         hole.SendMessage("OnTriggerStay", Part(cork));
         Host.Frame();
         Assert.True(animator.GetBool("Stuck"));
@@ -360,6 +362,7 @@ public class P2TempleTests : GameTest
         Near(Vector3.one * 4, target.transform.localScale);
         Near(Vector3.one * 0.6f, ant.transform.localScale);
 
+        target.SendMessage("OnTriggerStay", Col(Obj("Player")));
         target.SendMessage("OnTriggerStay", Part(bread));
         Host.Frame();
         Assert.Same(mouth.transform, bread.transform.parent);
@@ -443,6 +446,7 @@ public class P2TempleTests : GameTest
         Host.Frame();
         parts.AddToArray(part);
 
+        slot.SendMessage("OnTriggerStay", Col(Obj("Player")));
         slot.SendMessage("OnTriggerStay", Part(conduit));
         Host.Run(0.5f);
         Assert.Equal(1, machine.GetComponent<TimeMachine>().GetTime());

@@ -222,7 +222,7 @@ public class P3WindTests : GameTest
     }
 
     [Fact]
-    public void The_small_car_drives_when_cloud_and_windmill_are_big_and_stops_when_it_grows()
+    public void The_small_car_drives_when_cloud_and_windmill_are_big_and_stops_when_the_wind_drops_or_it_grows()
     {
         var self = Scalable("CarKey", 0);
         var car = Obj("Car");
@@ -235,10 +235,16 @@ public class P3WindTests : GameTest
         Host.Run(1);
         float driven = car.transform.position.x;
         Assert.True(driven > 1);
+        windmill.DoScaleNormal();
+        Host.Run(1);
+        Assert.Equal(driven, car.transform.position.x, 0);
+        windmill.DoScaleBig();
+        Host.Run(1);
+        driven = car.transform.position.x;
         self.DoScaleNormal();
         Host.Run(1);
         Assert.Equal(driven, car.transform.position.x, 0);
-        Assert.Equal(new[] { "horn" }, Played(self));
+        Assert.Equal(new[] { "horn", "horn" }, Played(self));
     }
 
     [Fact]

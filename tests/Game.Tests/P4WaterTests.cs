@@ -324,6 +324,7 @@ public class P4WaterTests : GameTest
         Host.Run(4.1f);
         Assert.Equal(new Vector3(0, 0, 6), penguin.transform.position);
         Assert.Equal(new[] { "slide" }, Played(block));
+        fish.SendMessage("OnTriggerEnter", Col(Obj("Seal")));
         fish.SendMessage("OnTriggerEnter", Col(penguin));
         Host.Run(0.6f);
         Assert.True(hidden.activeSelf);

@@ -207,6 +207,7 @@ public class ProgressTests : GameTest
 
         idol.SetCheckSize(1);
         spot.SendMessage("OnTriggerStay", idol.GetComponent<Collider>());
+        spot.SendMessage("OnTriggerStay", Col(Obj("Player")));
         Assert.False(secret.activated);
         idol.SetCheckSize(2);
         spot.SendMessage("OnTriggerStay", idol.GetComponent<Collider>());
@@ -232,11 +233,18 @@ public class ProgressTests : GameTest
         Targets Target(string name) => Add<Targets>(Obj(name), "parent", counter, "requiredSize", 2, "objectName", "Stone", "completeSign", Obj(name + "Sign"));
         var first = Target("Target1");
         var second = Target("Target2");
+        Host.Set(second, "completeSign", null);
         var stone = Scalable("Stone", 2);
         var otherStone = Scalable("Stone", 2);
         Host.Frame();
 
         first.SendMessage("OnTriggerStay", stone.GetComponent<Collider>());
+        first.SendMessage("OnTriggerStay", stone.GetComponent<Collider>());
+        Assert.Equal(1, activate.activateCounter);
+        stone.SetCheckSize(1);
+        first.SendMessage("OnTriggerStay", stone.GetComponent<Collider>());
+        Assert.Equal(0, activate.activateCounter);
+        stone.SetCheckSize(2);
         first.SendMessage("OnTriggerStay", stone.GetComponent<Collider>());
         Assert.Equal(1, activate.activateCounter);
         stone.SetCheckSize(1);
@@ -247,8 +255,10 @@ public class ProgressTests : GameTest
         second.SendMessage("OnTriggerStay", otherStone.GetComponent<Collider>());
         Host.Run(1.1f);
         Assert.Equal(5, hidden.transform.position.y, 3);
-        Assert.Equal(new[] { "plus", "plus", "plus", "complete" }, Played(counter));
+        Assert.Equal(new[] { "plus", "plus", "plus", "plus", "complete" }, Played(counter));
         Assert.Equal(new[] { "secret" }, Played(hidden));
+        second.SendMessage("OnTriggerExit", otherStone.GetComponent<Collider>());
+        Assert.Equal(1, activate.activateCounter);
     }
 
     [Fact]
