@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J01: the boot scene and the progress and settings that a GameManager starts with.</summary>
+/// <summary>The boot scene and the progress and settings that a GameManager starts with.</summary>
 public class BootTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J13 tutorial, J15 music and ambience, J16 golf and ball spawners, J17 trailer captions.</summary>
+/// <summary>Tutorial, music and ambience, golf and ball spawners, trailer captions.</summary>
 public class ExtrasTests : GameTest
 {
     [Fact]

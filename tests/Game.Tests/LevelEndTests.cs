@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J08 monuments and level end, J09 objectives and task lists.</summary>
+/// <summary>Monuments and level end, objectives and task lists.</summary>
 public class LevelEndTests : GameTest
 {
     static (ScaleObject monument, GameObject target) Monument(int number)

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J05 main menu and scene flow, J06 the in-level menu, J07 options.</summary>
+/// <summary>Main menu and scene flow, the in-level menu, options.</summary>
 public class MenuTests : GameTest
 {
     SaveGame canvas;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J02 select and resize, J03 drag and drop, J04 rotate the world and the cameras.</summary>
+/// <summary>Select and resize, drag and drop, rotate the world and the cameras.</summary>
 public class ObjectTests : GameTest
 {
     [Fact]

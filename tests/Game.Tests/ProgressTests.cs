@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J10 level select, J11 tortoises, J12 secrets, J14 achievements.</summary>
+/// <summary>Level select, tortoises, secrets and achievements.</summary>
 public class ProgressTests : GameTest
 {
     static bool Achieved(string name) => SteamUserStats.GetAchievement(name, out bool achieved) && achieved;

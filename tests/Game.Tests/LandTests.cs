@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>P5 land and structures (size-driven scenery C).</summary>
-public class P5LandTests : GameTest
+/// <summary>Land and structures.</summary>
+public class LandTests : GameTest
 {
-    public P5LandTests()
+    public LandTests()
     {
         Manager();
     }

@@ -1,10 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>P7 planets, timers and small effects.</summary>
-public class P7EffectTests : GameTest
+/// <summary>Planets, timers and small effects.</summary>
+public class EffectTests : GameTest
 {
-    public P7EffectTests()
+    public EffectTests()
     {
         Manager();
     }

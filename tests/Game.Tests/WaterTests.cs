@@ -1,12 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>P4 water, sea, ice and seasons (size-driven scenery B).</summary>
-public class P4WaterTests : GameTest
+/// <summary>Water, sea, ice and seasons.</summary>
+public class WaterTests : GameTest
 {
     readonly GameManagerWorld manager;
 
-    public P4WaterTests()
+    public WaterTests()
     {
         manager = Manager();
     }
@@ -131,7 +131,7 @@ public class P4WaterTests : GameTest
         diver.SendMessage("OnTriggerEnter", Col(seabed));
         Host.Run(1);
         Assert.True(floating.enabled);
-        Assert.Equal(-4 + Mathf.Sin(Time.time - 0.02f), diver.transform.position.y, 2);
+        Assert.Equal(-4 + Mathf.Sin(Time.time - Time.deltaTime), diver.transform.position.y, 2);
     }
 
     [Fact]

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>P6 hits, projectiles and spawns.</summary>
-public class P6HitTests : GameTest
+/// <summary>Hits, projectiles and spawns.</summary>
+public class HitTests : GameTest
 {
-    public P6HitTests()
+    public HitTests()
     {
         Manager();
     }

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>P1 slots that lock (placement puzzles A): one case a script or chain of scripts.</summary>
-public class P1SlotTests : GameTest
+/// <summary>Slots that lock: one case a script or chain of scripts.</summary>
+public class SlotTests : GameTest
 {
-    public P1SlotTests()
+    public SlotTests()
     {
         Manager();
     }

@@ -1,12 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>P2 slots, temples and the time machine (placement puzzles B).</summary>
-public class P2TempleTests : GameTest
+/// <summary>Slots, temples and the time machine.</summary>
+public class TempleTests : GameTest
 {
     readonly GameManagerWorld manager;
 
-    public P2TempleTests()
+    public TempleTests()
     {
         manager = Manager();
     }

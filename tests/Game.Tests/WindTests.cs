@@ -1,12 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>P3 wind, power and lights (size-driven scenery A).</summary>
-public class P3WindTests : GameTest
+/// <summary>Wind, power and lights.</summary>
+public class WindTests : GameTest
 {
     readonly GameManagerWorld manager;
 
-    public P3WindTests()
+    public WindTests()
     {
         manager = Manager();
     }
