@@ -37,7 +37,7 @@ public class Penguin : MonoBehaviour
             gameObject.GetComponent<AudioSource>().PlayOneShot(respawnSound, 0.7f); // play sound
 
             penguin.transform.position = startLocation.transform.position;
-            penguin.transform.DOLocalRotate(new Vector3(0f, (float)42.0, 0f), 0f, RotateMode.Fast);
+            penguin.transform.DOLocalRotate(new Vector3(0f, 42f, 0f), 0f, RotateMode.Fast);
             penguin.transform.DOScale(new Vector3(0.80f, 0.60f, 0.60f), 0.2f).SetEase(Ease.OutBack);
             gameObject.GetComponent<Collider>().enabled = true;
             respawning = false;

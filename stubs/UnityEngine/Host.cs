@@ -60,7 +60,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs frames for that many seconds of game time.</summary>
-        public static void Run(float seconds) => Frame((int)Math.Round(seconds / 0.02f));
+        public static void Run(float seconds) => Frame((int)Math.Round(seconds / Time.fixedDeltaTime));
 
         /// <summary>Sets a serialized field, as the scene file would.</summary>
         public static void Set(object component, string field, object value)

@@ -179,7 +179,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime => 0.02f * timeScale;
+        public static float deltaTime => fixedDeltaTime * timeScale;
         public static float fixedDeltaTime => 0.02f;
         public static float smoothDeltaTime => deltaTime;
         public static float time { get; internal set; }
